@@ -1,0 +1,4 @@
+public class Balloon {
+	
+	public static UserDataModel userData;
+}

@@ -1,0 +1,9 @@
+namespace Branono {
+	public enum ResponseEvent {
+		PRODUCTS_LIST
+	}
+	
+	public enum InAppPurchaseEvent {
+		PRODUCT_BOUGHT
+	}
+}

@@ -1,0 +1,5 @@
+namespace Branono.Services {
+	public enum CloudEvent {
+		PUSH
+	}
+}

@@ -1,0 +1,4 @@
+namespace Branono.Services {
+	public interface ICloudUserData {
+	}
+}

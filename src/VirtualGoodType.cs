@@ -1,0 +1,5 @@
+public enum VirtualGoodType {
+	SOFT,
+	HARD,
+	UNKNOWN
+}
