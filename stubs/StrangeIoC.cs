@@ -6,13 +6,11 @@ using System.Collections.Generic;
 [AttributeUsage(AttributeTargets.Property)]
 public class Inject : Attribute {
 	
-	public object Name { get; private set; }
-	
 	public Inject() {
 	}
 	
+	// the named binding to inject, such as ContextKeys.CONTEXT_DISPATCHER
 	public Inject(object name) {
-		Name = name;
 	}
 }
 
