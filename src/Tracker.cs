@@ -347,6 +347,8 @@ public class Tracker  {
 		
 		if (dataParse.ContainsKey(ParseKeys.CHANNELS))
 		{
+			if (Array.IndexOf(dataParse.GetString (ParseKeys.CHANNELS).Split(" - "), paramName) >= 0)
+				return;
 			paramName = dataParse.GetString (ParseKeys.CHANNELS) + " - " + paramName;
 		}
 

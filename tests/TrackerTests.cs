@@ -43,6 +43,7 @@ public class TrackerTests : StorageFolder {
 		tracker = new Tracker();
 		tracker.TrackConnection("1.2", "mail");
 		tracker.TrackSource("facebook");
+		tracker.TrackSource("mail");
 		tracker.TrackVirality(1, 1);
 		tracker.Save();
 		
