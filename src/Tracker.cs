@@ -90,7 +90,7 @@ public class Tracker  {
     {
         this._TrackEvent(10000, InsightsConnectionDatasBuilder.Build(version, utm, os, firmware, model, screenSize, connectionType, browser));
 		
-		_SetDate(ParseKeys.LAST_CONNECTION, Convert.ToDouble(DateUtils.TimeStamp()));
+		_SetDate(ParseKeys.LAST_CONNECTION, DateUtils.TimeStamp());
 		_SetInteger(ParseKeys.TOTAL_CONNECTION, (!dataParse.ContainsKey(ParseKeys.TOTAL_CONNECTION)) ? 1 : Convert.ToInt32(dataParse.GetNumber(ParseKeys.TOTAL_CONNECTION)) + 1);
     }
 
@@ -130,7 +130,7 @@ public class Tracker  {
 		
 		 if(eventIDToAdd == 0 && !dataParse.ContainsKey (ParseKeys.LAST_NEW_USER))
 		{
-			_SetDate(ParseKeys.LAST_NEW_USER, Convert.ToDouble(DateUtils.TimeStamp()));
+			_SetDate(ParseKeys.LAST_NEW_USER, DateUtils.TimeStamp());
 		}
     }
 
@@ -167,7 +167,7 @@ public class Tracker  {
 		
 		if(eventIDToAdd == 3 && !dataParse.ContainsKey (ParseKeys.LAST_LEVEL_3))
 		{
-			_SetDate(ParseKeys.LAST_LEVEL_3, Convert.ToDouble(DateUtils.TimeStamp()));
+			_SetDate(ParseKeys.LAST_LEVEL_3, DateUtils.TimeStamp());
 		}
     }
 
@@ -215,7 +215,7 @@ public class Tracker  {
 		else if (eventIDToAdd == 7) // 117000
 		{
 			// last
-			_SetDate(ParseKeys.LAST_RECEIVED_BALLOON, Convert.ToDouble(DateUtils.TimeStamp()));
+			_SetDate(ParseKeys.LAST_RECEIVED_BALLOON, DateUtils.TimeStamp());
 			
 			// total
 			_SetInteger(ParseKeys.RECEIVED_BALLOON, (!dataParse.ContainsKey(ParseKeys.RECEIVED_BALLOON)) ? 1 : Convert.ToInt32(dataParse.GetNumber(ParseKeys.RECEIVED_BALLOON)) + 1); 
@@ -226,7 +226,7 @@ public class Tracker  {
     {
         this._TrackEvent(120000, eventIDToAdd, InsightsPaymentDatasBuilder.Build(amount, amountEuro, currency));
 		
-		_SetDate(ParseKeys.LAST_IAP, Convert.ToDouble(DateUtils.TimeStamp()));
+		_SetDate(ParseKeys.LAST_IAP, DateUtils.TimeStamp());
 		_SetInteger(ParseKeys.TOTAL_IAP, (!dataParse.ContainsKey(ParseKeys.TOTAL_IAP)) ? 1 : Convert.ToInt32(dataParse.GetNumber(ParseKeys.TOTAL_IAP)) + 1);
     }
 
@@ -267,7 +267,7 @@ public class Tracker  {
 		if(eventIDToAdd == 103) // 183000
 		{
 			// last
-			_SetDate(ParseKeys.LAST_RATE, Convert.ToDouble(DateUtils.TimeStamp()));
+			_SetDate(ParseKeys.LAST_RATE, DateUtils.TimeStamp());
 			
 			// total
 			_SetInteger(ParseKeys.RATE_GAME, (!dataParse.ContainsKey(ParseKeys.RATE_GAME)) ? 1 : Convert.ToInt32(dataParse.GetNumber(ParseKeys.RATE_GAME)) + 1);
@@ -318,7 +318,7 @@ public class Tracker  {
 		_Log ("_SetString -> paramName = " + paramName + " - paramValue = " + paramValue);
         ServiceLocator.Instance.Notification.SetString(paramName, paramValue);
 		
-		dataParse.Add (paramName, (JSONValue)paramValue);
+		dataParse.Add (paramName, paramValue);
 		storageParse.Save(dataParse);
 	}
 	
@@ -327,7 +327,7 @@ public class Tracker  {
 		_Log ("_SetInteger -> paramName = " + paramName + " - paramValue = " + paramValue);
         ServiceLocator.Instance.Notification.SetInteger(paramName, paramValue);
 		
-		dataParse.Add (paramName, (JSONValue)paramValue);
+		dataParse.Add (paramName, paramValue);
 		storageParse.Save(dataParse);
 	}
 	
@@ -336,7 +336,7 @@ public class Tracker  {
 		_Log ("_SetDate -> paramName = " + paramName + " - paramTimestamp = " + paramTimestamp);
         ServiceLocator.Instance.Notification.SetDate(paramName, paramTimestamp);
 		
-		dataParse.Add (paramName, (JSONValue)paramTimestamp);
+		dataParse.Add (paramName, paramTimestamp);
 		storageParse.Save(dataParse);
 	}
 	
@@ -352,7 +352,7 @@ public class Tracker  {
 			paramName = dataParse.GetString (ParseKeys.CHANNELS) + " - " + paramName;
 		}
 
-		dataParse.Add (ParseKeys.CHANNELS, (JSONValue)paramName);
+		dataParse.Add (ParseKeys.CHANNELS, paramName);
 		storageParse.Save(dataParse);	
 	}
 	
