@@ -42,8 +42,7 @@ public class InAppPurchaseServiceDelegate : IInAppPurchaseGetProductsDelegate, I
 	{
 		Debug.Log("InAppPurchaseServiceDelegate :: PurchaseValidationDone");	
 		
-		String productName = transaction.ProductId;  
-		InAppPack pack = InAppPacksModel.GetPack(productName);
+		InAppPack pack = InAppPacksModel.GetPack(transaction.ProductId);
 		
 		if( pack.Consumable )
 		{
