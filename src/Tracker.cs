@@ -32,7 +32,7 @@ public class ParseKeys {
 	public const string UPDATED_AT = "updatedAt";
 	
 	public const string DOWNLOAD = "Download";
-	public const string APP_IP = "AppID";
+	public const string APP_ID = "AppID";
 	public const string APP_NAME = "AppName";
 	public const string BADGE = "Badge";
 }
