@@ -176,7 +176,7 @@ public class Tracker  {
         this._TrackEvent(70000, eventIDToAdd, InsightsEarnDatasBuilder.Build(amount));
     }
 
-    public void TrackSend (int eventIDToAdd, double amount)
+    public void TrackSpend (int eventIDToAdd, double amount)
     {
         this._TrackEvent(80000, eventIDToAdd, InsightsSpendDatasBuilder.Build(amount));
     }
